@@ -46,13 +46,13 @@ namespace CustomSchemas
                                                                  @"http://schemas.microsoft.com/SQL/Notifications/PostEventNotification"
                                                              });
                     contracts.WriteXml(@"c:\contracts.xml");
-                    var messagestypes = connection.GetSchema("MessageTypes",
+                    var messageTypes = connection.GetSchema("MessageTypes",
                                                              new[]
                                                                  {
                                                                      "sa", "XML",
                                                                      @"http://schemas.microsoft.com/SQL/ServiceBroker/Error"
                                                                  });
-                    messagestypes.WriteXml(@"c:\messagestypes.xml");
+                    messageTypes.WriteXml(@"c:\messagestypes.xml");
                 }
                 catch (Exception e)
                 {
